@@ -19,6 +19,34 @@ static class Game
         Scenes.Start(PrefsFile);
     }
 
+    /// <summary>Home, then Play: the run scene, started.</summary>
+    public static GameObject StartRun(params (string key, int value)[] prefs)
+    {
+        Start(prefs);
+        Click("Play");
+        return GameObject.Find("Player");
+    }
+
+    /// <summary>Runs frames, tapping while an obstacle is just ahead of the player.</summary>
+    public static void RunJumping(float seconds)
+    {
+        GameObject player = GameObject.Find("Player");
+        for (float elapsed = 0; elapsed < seconds; elapsed += Host.FrameLength)
+        {
+            float ahead = GameObject.FindGameObjectsWithTag("Object").Select(o => o.transform.position.x - player.transform.position.x).Where(x => x > 0).DefaultIfEmpty(99).Min();
+            if (ahead < 2.5f) Commands.Tap();
+            else Host.Step();
+        }
+    }
+
+    /// <summary>Runs without jumping until the end screen shows, and one frame more.</summary>
+    public static void Crash()
+    {
+        for (int frame = 0; frame < 3000 && !GameObject.Find("EndPanel"); frame++) Host.Step();
+        Assert.NotNull(GameObject.Find("EndPanel"));
+        Host.Step();
+    }
+
     public static void Click(string name) => Assert.Equal("clicked " + name, Commands.Click(name));
 
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
