@@ -579,6 +579,7 @@ public class ShopManager : MonoBehaviour
         PlayerPrefs.SetInt("BodyID", bodyNo);
         changeBodyButton(equippedBodyID);
         changeBodyButton(bodyNo);
+        countPurchase("PurchaseBody" + bodyNo.ToString());
         PlayerPrefs.SetInt("PurchaseBody" + bodyNo.ToString(), 1);
     }
 
@@ -587,6 +588,7 @@ public class ShopManager : MonoBehaviour
         PlayerPrefs.SetInt("BodyAccID", bodyAccNo);
         changeBodyAccButton(equippedBodyAccID);
         changeBodyAccButton(bodyAccNo);
+        countPurchase("PurchaseBodyAcc" + bodyAccNo.ToString());
         PlayerPrefs.SetInt("PurchaseBodyAcc" + bodyAccNo.ToString(), 1);
     }
 
@@ -595,6 +597,7 @@ public class ShopManager : MonoBehaviour
         PlayerPrefs.SetInt("FaceID", faceNo);
         changeFaceButton(equippedFaceID);
         changeFaceButton(faceNo);
+        countPurchase("PurchaseFace" + faceNo.ToString());
         PlayerPrefs.SetInt("PurchaseFace" + faceNo.ToString(), 1);
     }
     private void PurchaseHair(){
@@ -602,6 +605,7 @@ public class ShopManager : MonoBehaviour
         PlayerPrefs.SetInt("HairID", hairNo);
         changeHairButton(equippedHairID);
         changeHairButton(hairNo);
+        countPurchase("PurchaseHair" + hairNo.ToString());
         PlayerPrefs.SetInt("PurchaseHair" + hairNo.ToString(), 1);
     }
 
@@ -610,7 +614,18 @@ public class ShopManager : MonoBehaviour
         PlayerPrefs.SetInt("HeadAccID", headAccNo);
         changeHeadAccButton(equippedHeadAccID);
         changeHeadAccButton(headAccNo);
+        countPurchase("PurchaseHeadAcc" + headAccNo.ToString());
         PlayerPrefs.SetInt("PurchaseHeadAcc" + headAccNo.ToString(), 1);
+    }
+
+    /// <summary>
+    /// Adds one to PurchaseNumber when the item's ownership flag is not yet set, so only items
+    /// that a payment newly owns count toward the purchase rate.
+    /// </summary>
+    private void countPurchase(string key){
+        if (PlayerPrefs.GetInt(key) == 0){
+            PlayerPrefs.SetInt("PurchaseNumber", PlayerPrefs.GetInt("PurchaseNumber") + 1);
+        }
     }
 
     /// <summary>

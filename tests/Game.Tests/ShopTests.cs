@@ -91,4 +91,21 @@ public class ShopTests
         Game.Click("Play");
         Assert.Equal("MaidRunner", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void PurchaseRateCountsOnlyNewlyOwnedItems()
+    {
+        StartShop(("TotalCoin", 1000));
+        Game.Click("ButtonBody3");
+        Game.Click("ButtonHair1");
+        Game.Click("Play");
+        Game.Click("OK");
+        Game.Click("ButtonBody0");
+        Game.Click("Play");
+        Game.Click("OK");
+        Assert.Equal(2, PlayerPrefs.GetInt("PurchaseNumber"));
+        Game.Click("Play");
+        Game.Crash();
+        Assert.Equal("1%", Game.Text("PurchaseRate"));
+    }
 }
