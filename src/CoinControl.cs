@@ -1,6 +1,6 @@
 /*
- * When any collider enters the coin's trigger, it starts the CoinDevour animation and calls
- * IncreaseCoin on the ScoreNote object's ScoreNoteControl.
+ * When the player enters the coin's trigger (once per coin), it starts the CoinDevour animation
+ * and calls IncreaseCoin on the ScoreNote object's ScoreNoteControl.
  */
 using UnityEngine;
 
@@ -21,9 +21,11 @@ public class CoinControl : MonoBehaviour
     }
 
     void OnTriggerEnter2D(Collider2D col){
-        animCoin.SetBool("CoinDevour", true);
-        coinUpdate = GameObject.Find("ScoreNote").GetComponent<ScoreNoteControl>();
-        coinUpdate.IncreaseCoin();
+        if(col.tag == "Player" && !animCoin.GetBool("CoinDevour")){
+            animCoin.SetBool("CoinDevour", true);
+            coinUpdate = GameObject.Find("ScoreNote").GetComponent<ScoreNoteControl>();
+            coinUpdate.IncreaseCoin();
+        }
     }
 
     /// <summary>

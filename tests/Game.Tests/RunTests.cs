@@ -115,6 +115,25 @@ public class RunTests
     }
 
     [Fact]
+    public void OnlyThePlayerCountsACoinAndOnlyOnce()
+    {
+        GameObject player = Game.StartRun();
+        player.AddComponent<BoxCollider2D>().size = new Vector2(1, 2);
+        while (!GameObject.FindGameObjectsWithTag("Coin").Any(c => c.activeInHierarchy)) Host.Step();
+        GameObject coin = GameObject.FindGameObjectsWithTag("Coin").First(c => c.activeInHierarchy);
+        GameObject sweeper = new GameObject("Sweeper");
+        sweeper.AddComponent<Rigidbody2D>().gravityScale = 0;
+        sweeper.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
+        sweeper.transform.position = coin.transform.position;
+        Host.Step();
+        Assert.Equal("0", Game.Text("Coins"));
+
+        UnityEngine.Object.Destroy(sweeper);
+        while (Game.Text("Coins") == "0") Game.RunJumping(Host.FrameLength);
+        Assert.Equal("1", Game.Text("Coins"));
+    }
+
+    [Fact]
     public void CrashEndsTheRunAndSavesTheScores()
     {
         Game.StartRun(("AccScore", 100), ("TotalCoin", 5));
