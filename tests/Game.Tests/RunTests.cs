@@ -119,8 +119,8 @@ public class RunTests
     {
         GameObject player = Game.StartRun();
         player.AddComponent<BoxCollider2D>().size = new Vector2(1, 2);
-        while (!GameObject.FindGameObjectsWithTag("Coin").Any(c => c.activeInHierarchy)) Host.Step();
-        GameObject coin = GameObject.FindGameObjectsWithTag("Coin").First(c => c.activeInHierarchy);
+        GameObject coin;
+        while ((coin = GameObject.FindGameObjectsWithTag("Coin").FirstOrDefault(c => c.activeInHierarchy)) == null) Host.Step();
         GameObject sweeper = new GameObject("Sweeper");
         sweeper.AddComponent<Rigidbody2D>().gravityScale = 0;
         sweeper.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
