@@ -9,12 +9,12 @@ public class ReadyGoScript : MonoBehaviour {
     Animator anim;
     float wakeUpTime;
     bool awake;
-    float deltaTime = 2.75f;
+    float goDelay = 2.75f;
 
     void Start () {
         PlayerPrefs.SetInt("GameONInt", 0);
         anim = GetComponent<Animator>();
-        wakeUpTime = Time.time + deltaTime;
+        wakeUpTime = Time.time + goDelay;
     }
 
     void Update () {
