@@ -30,7 +30,7 @@ public class ShopManager : MonoBehaviour
     /// Counts select calls since the last reset, not distinct items: picking body 3 then body 1
     /// gives 2. PlayClick only checks that it is above zero.
     /// </summary>
-    int itemList = 0;
+    int selectCount = 0;
     public Text pocketCoin;
     public Text payment;
     /// <summary>
@@ -239,7 +239,7 @@ public class ShopManager : MonoBehaviour
     /// callers that must revert it also call InitTailorUnit.
     /// </summary>
     private void resetInvoice(){
-        itemList = 0;
+        selectCount = 0;
         bodyNo = PlayerPrefs.GetInt("BodyID",0);
         bodyAccNo = PlayerPrefs.GetInt("BodyAccID",0);
         faceNo = PlayerPrefs.GetInt("FaceID",0);
@@ -453,7 +453,7 @@ public class ShopManager : MonoBehaviour
     /// body 3 sets 300, and then picking owned body 0 drops the body share to 0.
     /// </summary>
     public void BodySelect(int bodyID){
-        itemList++;
+        selectCount++;
         if (PlayerPrefs.GetInt("PurchaseBody" + bodyID) > 0){ // the item has been purchased.
             bodyInvoice = 0;
         }else{
@@ -468,7 +468,7 @@ public class ShopManager : MonoBehaviour
     /// Same flow for body accessories, IDs 0 to 19.
     /// </summary>
     public void BodyAccSelect(int bodyAccID){
-        itemList++;
+        selectCount++;
         if (PlayerPrefs.GetInt("PurchaseBodyAcc" + bodyAccID) > 0){ // the item has been purchased.
             bodyAccInvoice = 0;
         }else{
@@ -483,7 +483,7 @@ public class ShopManager : MonoBehaviour
     /// Same flow for faces, IDs 0 to 30.
     /// </summary>
     public void FaceSelect(int faceID){
-        itemList++;
+        selectCount++;
         if (PlayerPrefs.GetInt("PurchaseFace" + faceID) > 0){ // the item has been purchased.
             faceInvoice = 0;
         }else{
@@ -498,7 +498,7 @@ public class ShopManager : MonoBehaviour
     /// Same flow for hair, IDs 0 to 29.
     /// </summary>
     public void HairSelect(int hairID){
-        itemList++;
+        selectCount++;
         if (PlayerPrefs.GetInt("PurchaseHair" + hairID) > 0){ // the item has been purchased.
             hairInvoice = 0;
         }else{
@@ -513,7 +513,7 @@ public class ShopManager : MonoBehaviour
         /// Same flow for head accessories, IDs 0 to 32.
         /// </summary>
         public void HeadAccSelect(int headAccID){
-        itemList++;
+        selectCount++;
         if (PlayerPrefs.GetInt("PurchaseHeadAcc" + headAccID) > 0){ // the item has been purchased.
             headAccInvoice = 0;
         }else{
@@ -633,7 +633,7 @@ public class ShopManager : MonoBehaviour
     /// asks the player to confirm payment first.
     /// </summary>
     public void PlayClick(){
-        if (itemList > 0){
+        if (selectCount > 0){
             callUIManager.playSFXNotif();
             showConfirmMsg();
         }else{
