@@ -96,7 +96,7 @@ public class RunTests
         Assert.DoesNotContain(Host.Objects, o => o.name == "Obstacle" && o.activeInHierarchy && o.transform.position.x < x - 50);
 
         // Kinds 7 and 8 join the pool only past 600 m.
-        while (!Game.Text("Score").StartsWith("6") || Game.Text("Score").Length < 5) Game.RunJumping(1f);
+        for (int second = 0; second < 300 && (!Game.Text("Score").StartsWith("6") || Game.Text("Score").Length < 5); second++) Game.RunJumping(1f);
         Assert.DoesNotContain(Host.Objects, o => SpawnKind(o) >= 7);
         Game.RunJumping(30f);
         Assert.Contains(Host.Objects, o => SpawnKind(o) >= 7);
@@ -106,7 +106,7 @@ public class RunTests
     public void CoinIsCountedSoundedAndRemoved()
     {
         GameObject player = Game.StartRun();
-        while (Game.Text("Coins") == "0") Game.RunJumping(0.1f);
+        for (int step = 0; step < 1000 && Game.Text("Coins") == "0"; step++) Game.RunJumping(0.1f);
         Assert.Contains("SFX: coin", Game.Sounds());
         GameObject[] taken = GameObject.FindGameObjectsWithTag("Coin").Where(c => Math.Abs(c.transform.position.x - player.transform.position.x) < 1).ToArray();
         Assert.NotEmpty(taken);
@@ -119,8 +119,8 @@ public class RunTests
     {
         GameObject player = Game.StartRun();
         player.AddComponent<BoxCollider2D>().size = new Vector2(1, 2);
-        GameObject coin;
-        while ((coin = GameObject.FindGameObjectsWithTag("Coin").FirstOrDefault(c => c.activeInHierarchy)) == null) Host.Step();
+        GameObject coin = null;
+        for (int frame = 0; frame < 3000 && (coin = GameObject.FindGameObjectsWithTag("Coin").FirstOrDefault(c => c.activeInHierarchy)) == null; frame++) Host.Step();
         GameObject sweeper = new GameObject("Sweeper");
         sweeper.AddComponent<Rigidbody2D>().gravityScale = 0;
         sweeper.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
@@ -129,7 +129,7 @@ public class RunTests
         Assert.Equal("0", Game.Text("Coins"));
 
         UnityEngine.Object.Destroy(sweeper);
-        while (Game.Text("Coins") == "0") Game.RunJumping(Host.FrameLength);
+        for (int frame = 0; frame < 3000 && Game.Text("Coins") == "0"; frame++) Game.RunJumping(Host.FrameLength);
         Assert.Equal("1", Game.Text("Coins"));
     }
 
